@@ -91,6 +91,7 @@ public class CafeTests {
 			Assert.Contains(recordText + "Rien pour moi, merci.", game.Do("look Answer2"));
 			game.Do("wait 7");
 			Assert.Contains("[sound] player_nothing", game.Do("look ModeleButton"));
+			Assert.Contains("LucyCanvas/Panel/Text: Alors, qu'est-ce que tu fais dans la vie ?", game.Do("look ValidateButton"));
 		}
 	}
 
@@ -116,6 +117,7 @@ public class CafeTests {
 			string stopped = game.Do("wait 1.5");
 			Assert.Contains("MicrophoneIcon: image RGBA(0.3, 0.3, 0.3, 1)", stopped);
 			Assert.Contains("targets: ModeleButton, ListeningButton, RecordButton, ValidateButton", stopped);
+			Assert.Contains("MicrophoneWaves: 0 waves", game.Do("wait 1"));
 		}
 	}
 
@@ -133,6 +135,8 @@ public class CafeTests {
 			Assert.Contains(lucyText + "Oh non ! Un bon café va t'aider.", next);
 			Assert.DoesNotContain("RecordingPanel", next);
 			Assert.Equal(new[] { "Microphone 2" }, AudioRecord.GetInstance().GetVoiceRecords().ConvertAll(c => c.name));
+			game.Do("look ScriptButton");
+			Assert.Contains("Waiter: Walk", game.Pick("Answer1"));
 		}
 	}
 
@@ -176,6 +180,7 @@ public class CafeTests {
 			Assert.Contains("Line1/TextTranslated: I am fine, thank you.", page1);
 			Assert.Contains("Line3/TextTaught: Je voudrais un café, s'il vous plaît.", page1);
 			Assert.Contains("targets: ButtonPrevious (disabled), ButtonNext, Native1", page1);
+			Assert.Contains("Line1/TextTaught: Je vais bien", game.Do("look ButtonPrevious"));
 			Assert.DoesNotContain("RecapButton", page1);
 			Assert.Contains("[sound] player_yes", game.Do("look Native2"));
 			Assert.Contains("[sound] Microphone 2 (30 s)", game.Do("look User2"));
