@@ -51,7 +51,7 @@ public class Answer
 		return nextNode; }
 
 	/// <summary>
-	/// This value must be a node id in the same dialog. GetNextNode looks it up.
+	/// This value must be a node id in the same dialog, or "End". GetNextNode looks it up.
 	/// </summary>
 	public void SetNextNode(string nextNode){
 		this.nextNode = nextNode; }

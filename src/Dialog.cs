@@ -49,6 +49,10 @@ public class Dialog {
 	public Node GetNextNode(int answerNum){
 		Answer a = GetCurrentNode().GetAnswer (answerNum);
 		currentNode = a.GetNextNode ();
+		// An empty node stands for the "End" id when the dialog holds no such node.
+		if (IsEnd () && !nodes.ContainsKey (currentNode)) {
+			return new Node ();
+		}
 		return GetCurrentNode();
 	}
 

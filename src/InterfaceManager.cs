@@ -117,7 +117,7 @@ public class InterfaceManager : MonoBehaviour {
 		}
 		else {
 			foreach (Character c in characters) {
-				if(c.GetName() == d.GetCurrentNode().GetCurrentScript().GetSpeaker()) {
+				if(c.GetName() == speaker) {
 					c.GetCanvasManager().SetAudioSource(audio);
 				}
 			}

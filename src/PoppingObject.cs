@@ -12,6 +12,8 @@ public class PoppingObject : MonoBehaviour {
     public float poppingDelay;
     public float endSizeFactor = 1;
     public float animInSeconds = 1;
+    private int runningPops;
+    private Vector3 baseScale;
 
     // Use this for initialization
     void Start()
@@ -34,9 +36,12 @@ public class PoppingObject : MonoBehaviour {
 
     private IEnumerator PopCoroutine(float startSizeFactor, float endSizeFactor, float animInSeconds, float poppingDelay)
     {
-        // Captured at call time, so a Pop started during another one uses the already-shrunk scale
-        // as its base.
-        Vector3 baseScale = this.transform.localScale;
+        // Captured when no other Pop runs, so a Pop started during another one keeps its base.
+        if (this.runningPops++ == 0)
+        {
+            this.baseScale = this.transform.localScale;
+        }
+        Vector3 baseScale = this.baseScale;
         this.transform.localScale = baseScale * startSizeFactor;
         if (poppingDelay > 0)
         {
@@ -57,6 +62,7 @@ public class PoppingObject : MonoBehaviour {
             yield return new WaitForFixedUpdate();
         }
         this.transform.localScale = baseScale * endSizeFactor;
+        this.runningPops--;
     }
 	
 	// Update is called once per frame

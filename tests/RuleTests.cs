@@ -9,7 +9,7 @@ using Xunit;
 public class RuleTests {
 	private static Dialog Parse(string nodes) {
 		XmlDocument document = new XmlDocument();
-		document.LoadXml("<scenario><dialog id='Rules'>" + nodes + "<node id='End'/></dialog></scenario>");
+		document.LoadXml("<scenario><dialog id='Rules'>" + nodes + "</dialog></scenario>");
 		return new XMLScenarioParser().Parse(document)[0];
 	}
 
